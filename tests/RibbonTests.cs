@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using Autodesk.Windows;
+using Xunit;
+
+namespace RibbonSample.Tests
+{
+    // The tests of one class run one after another, so they can share the console.
+    public class RibbonTests
+    {
+        private static string Output(Action action)
+        {
+            TextWriter original = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(original);
+            }
+            return output.ToString();
+        }
+
+        [Fact]
+        public void ButtonClickWritesItsLabelOnTheCommandLine()
+        {
+            Ribbon.RibbonCommandHandler handler = new Ribbon.RibbonCommandHandler();
+
+            Assert.Equal("\nRibbonButton Executed: Button2\n",
+                Output(() => handler.Execute(new RibbonButton { Text = "Button2" })));
+            Assert.Equal("\nRibbonButton Executed: SplitButton\n",
+                Output(() => handler.Execute(new RibbonSplitButton { Text = "SplitButton" })));
+            Assert.Equal("", Output(() => handler.Execute(new RibbonCombo { Text = "Combo" })));
+        }
+
+        [Fact]
+        public void ChoosingAPanel4ComboItemShowsItsLabel()
+        {
+            Ribbon ribbon = new Ribbon();
+            RibbonButton first = new RibbonButton { Text = "Button1" };
+            RibbonButton second = new RibbonButton { Text = "Button2" };
+            ribbon.pan3ribcombo.Items.Add(first);
+            ribbon.pan3ribcombo.Items.Add(second);
+
+            Assert.Equal("Button2" + Environment.NewLine, Output(() => ribbon.pan3ribcombo.Current = second));
+        }
+
+        [Fact]
+        public void RibbonImagesShipWithThePlugIn()
+        {
+            Assert.NotNull(Properties.Resources.Small);
+            Assert.NotNull(Properties.Resources.large);
+        }
+    }
+}
