@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.AutoCAD.Runtime
 {
-    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    [AttributeUsage(AttributeTargets.Method)]
     public class CommandMethodAttribute : Attribute
     {
         public CommandMethodAttribute(string globalName)
