@@ -96,8 +96,14 @@ namespace RibbonSample
             RibbonTab mytab = new RibbonTab();
             mytab.Title = "Autodesk .NET forum Ribbon Sample";
             mytab.Id = "RibbonSample_TAB_ID";
-            // Each run builds and adds another tab with the same Id and title. Nothing here
-            // removes a tab that an earlier run created.
+            // A later run makes the tab that the first run built active again, instead of adding
+            // another tab with the same Id that would share the combo fields.
+            RibbonTab builttab = ribbon.Tabs.FirstOrDefault(tab => tab.Id == mytab.Id);
+            if (builttab != null)
+            {
+                builttab.IsActive = true;
+                return;
+            }
             ribbon.Tabs.Add(mytab);
 
             /// //---------------Panel 1-------------- ////
@@ -515,9 +521,11 @@ namespace RibbonSample
             // The actual command implementation
             public void Execute(object parameter)
             {
-                // MdiActiveDocument can be null when no drawing is open. The WriteMessage call
-                // below relies on a document being active at the moment the button is pressed.
+                // MdiActiveDocument is null when no drawing is open: there is no command line to
+                // write to, so the click does nothing.
                 Document acDoc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
+                if (acDoc == null)
+                    return;
 
                 // Only plain RibbonButton items produce output. A RibbonSplitButton derives from
                 // RibbonButton, so it also passes this check and prints its own label.

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.Windows;
 using Xunit;
 
@@ -34,6 +35,19 @@ namespace RibbonSample.Tests
             Assert.Equal("\nRibbonButton Executed: SplitButton\n",
                 Output(() => handler.Execute(new RibbonSplitButton { Text = "SplitButton" })));
             Assert.Equal("", Output(() => handler.Execute(new RibbonCombo { Text = "Combo" })));
+
+            // No drawing open: nothing to write to, and the click must not throw.
+            DocumentCollection documents = Application.DocumentManager;
+            Document drawing = documents.MdiActiveDocument;
+            documents.MdiActiveDocument = null;
+            try
+            {
+                Assert.Equal("", Output(() => handler.Execute(new RibbonButton { Text = "Button2" })));
+            }
+            finally
+            {
+                documents.MdiActiveDocument = drawing;
+            }
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
     public class DocumentCollection
     {
         // AutoCAD starts with one drawing open.
-        public Document MdiActiveDocument { get; } = new Document();
+        public Document MdiActiveDocument { get; set; } = new Document();
     }
 
     public class Document
