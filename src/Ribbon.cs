@@ -28,7 +28,7 @@ namespace RibbonSample
         /// Kept as a field so the constructor can subscribe to its selection changes before
         /// MyRibbon fills it and puts it on the ribbon.
         /// </summary>
-        public Autodesk.Windows.RibbonCombo pan3ribcombo = new Autodesk.Windows.RibbonCombo();
+        public Autodesk.Windows.RibbonCombo pan4ribcombo = new Autodesk.Windows.RibbonCombo();
        
 
         /// <summary>
@@ -39,17 +39,17 @@ namespace RibbonSample
         public Ribbon()
         {
             //Panel 4 combobox
-            pan3ribcombo.CurrentChanged += new EventHandler<RibbonPropertyChangedEventArgs>(pan3ribcombo_CurrentChanged);
+            pan4ribcombo.CurrentChanged += new EventHandler<RibbonPropertyChangedEventArgs>(pan4ribcombo_CurrentChanged);
         }
 
         
 
-        private void pan3ribcombo_CurrentChanged(object sender, RibbonPropertyChangedEventArgs e)
+        private void pan4ribcombo_CurrentChanged(object sender, RibbonPropertyChangedEventArgs e)
         {
             // Current is whatever item the combo now shows. Only RibbonButton items are ever added
             // to this combo, so the cast is expected to succeed for every selection made from the
             // list.
-            RibbonButton selected = pan3ribcombo.Current as RibbonButton;
+            RibbonButton selected = pan4ribcombo.Current as RibbonButton;
             Autodesk.AutoCAD.ApplicationServices.Application.ShowAlertDialog(selected.Text);
         }
 
@@ -394,32 +394,32 @@ namespace RibbonSample
             pan4btn4.CommandHandler = new RibbonCommandHandler();
 
             //Panel 4 combobox
-            RibbonButton pan3ribcomboitem1 = new RibbonButton();
+            RibbonButton pan4ribcomboitem1 = new RibbonButton();
 
-            pan3ribcomboitem1.Text = "Button1";
-            pan3ribcomboitem1.ShowText = true;
-            pan3ribcomboitem1.ShowImage = true;
-            pan3ribcomboitem1.Image = RibbonSample.Ribbon.Images.getBitmap(RibbonSample.Properties.Resources.Small);            
-            pan3ribcomboitem1.LargeImage = RibbonSample.Ribbon.Images.getBitmap(RibbonSample.Properties.Resources.large);
+            pan4ribcomboitem1.Text = "Button1";
+            pan4ribcomboitem1.ShowText = true;
+            pan4ribcomboitem1.ShowImage = true;
+            pan4ribcomboitem1.Image = RibbonSample.Ribbon.Images.getBitmap(RibbonSample.Properties.Resources.Small);            
+            pan4ribcomboitem1.LargeImage = RibbonSample.Ribbon.Images.getBitmap(RibbonSample.Properties.Resources.large);
 
-            pan3ribcomboitem1.CommandHandler = new RibbonCommandHandler();
+            pan4ribcomboitem1.CommandHandler = new RibbonCommandHandler();
             
-            RibbonButton pan3ribcomboitem2 = new RibbonButton();
+            RibbonButton pan4ribcomboitem2 = new RibbonButton();
 
-            pan3ribcomboitem2.Text = "Button2";
-            pan3ribcomboitem2.ShowText = true;
-            pan3ribcomboitem2.ShowImage = true;
-            pan3ribcomboitem2.Image = RibbonSample.Ribbon.Images.getBitmap(RibbonSample.Properties.Resources.Small);            
-            pan3ribcomboitem2.LargeImage = RibbonSample.Ribbon.Images.getBitmap(RibbonSample.Properties.Resources.large);
+            pan4ribcomboitem2.Text = "Button2";
+            pan4ribcomboitem2.ShowText = true;
+            pan4ribcomboitem2.ShowImage = true;
+            pan4ribcomboitem2.Image = RibbonSample.Ribbon.Images.getBitmap(RibbonSample.Properties.Resources.Small);            
+            pan4ribcomboitem2.LargeImage = RibbonSample.Ribbon.Images.getBitmap(RibbonSample.Properties.Resources.large);
             
-            pan3ribcomboitem2.CommandHandler = new RibbonCommandHandler();
+            pan4ribcomboitem2.CommandHandler = new RibbonCommandHandler();
 
-            pan3ribcombo.Width = 150;
-            pan3ribcombo.Items.Add(pan3ribcomboitem1);
-            pan3ribcombo.Items.Add(pan3ribcomboitem2);
+            pan4ribcombo.Width = 150;
+            pan4ribcombo.Items.Add(pan4ribcomboitem1);
+            pan4ribcombo.Items.Add(pan4ribcomboitem2);
             // Setting Current here fires CurrentChanged through the handler attached in the
             // constructor, so building the tab may show an alert for Button1 straight away.
-            pan3ribcombo.Current = pan3ribcomboitem1;
+            pan4ribcombo.Current = pan4ribcomboitem1;
 
             //Panel 4 linking row panel of buttons 2 & 3 with combobox with rowbreaks to control orientation
             RibbonRowPanel pan4_row = new RibbonRowPanel();
@@ -428,7 +428,7 @@ namespace RibbonSample
             pan4_row.Items.Add(new RibbonRowBreak()); //using rowbreaks to force orientation
             pan4_row.Items.Add(pan4btn3); // second row 
             pan4_row.Items.Add(new RibbonRowBreak()); //using rowbreaks to force orientation
-            pan4_row.Items.Add(pan3ribcombo); // third row 
+            pan4_row.Items.Add(pan4ribcombo); // third row 
 
 
             // Linking Buttons and Rowpanel to panel source pan4

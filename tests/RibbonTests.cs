@@ -56,10 +56,10 @@ namespace RibbonSample.Tests
             Ribbon ribbon = new Ribbon();
             RibbonButton first = new RibbonButton { Text = "Button1" };
             RibbonButton second = new RibbonButton { Text = "Button2" };
-            ribbon.pan3ribcombo.Items.Add(first);
-            ribbon.pan3ribcombo.Items.Add(second);
+            ribbon.pan4ribcombo.Items.Add(first);
+            ribbon.pan4ribcombo.Items.Add(second);
 
-            Assert.Equal("Button2" + Environment.NewLine, Output(() => ribbon.pan3ribcombo.Current = second));
+            Assert.Equal("Button2" + Environment.NewLine, Output(() => ribbon.pan4ribcombo.Current = second));
         }
 
         [Fact]
