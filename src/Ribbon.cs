@@ -60,7 +60,7 @@ namespace RibbonSample
         /// tab.
         /// </summary>
         [CommandMethod("MyRibbonCombotest")] 
-        public void RibbonSplitButtontest()
+        public void MyRibbonCombotest()
         {
 
             RibbonButton TestsBtn = new RibbonButton();
