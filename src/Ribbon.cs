@@ -480,8 +480,6 @@ namespace RibbonSample
                     do
                     {
                         original_value = this.handler;
-                        EventHandler new_value =
-                            (EventHandler)System.Delegate.Combine(original_value, value);
 
                         // Using Interlocked.CompareExchange to ensure we write the new
                         // list before anyone else.
@@ -503,8 +501,6 @@ namespace RibbonSample
                     do
                     {
                         original_value = this.handler;
-                        EventHandler new_value =
-                            (EventHandler)System.Delegate.Remove(original_value, value);
 
                         // Using Interlocked.CompareExchange to ensure we write the new
                         // list before anyone else.
