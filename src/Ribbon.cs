@@ -550,14 +550,14 @@ namespace RibbonSample
                 // resource images stay transparent on the ribbon instead of being filled with a
                 // solid background.
                 image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
-                BitmapImage smallImage = new BitmapImage();
-                smallImage.BeginInit();
+                BitmapImage bitmapImage = new BitmapImage();
+                bitmapImage.BeginInit();
                 // The stream is handed over still open and positioned at its end. With the default
                 // cache option BitmapImage reads it lazily, so it must not be disposed here, or
                 // the image may load empty when the ribbon first draws it.
-                smallImage.StreamSource = stream;
-                smallImage.EndInit();
-                return smallImage;
+                bitmapImage.StreamSource = stream;
+                bitmapImage.EndInit();
+                return bitmapImage;
             }
         }
     }
